@@ -259,13 +259,13 @@ namespace ObdeNix.LicenseKey.Activation
             bool useShellExecute = false)
         {
             // Nếu đang chạy
-            if (ObdeNix.Common.Helpers.ProcessHelper.IsProcessRunning(processName))
+            if (ProcessHelper.IsProcessRunning(processName))
             {
                 if (!killIfAppExist)
                     return;
 
-                ObdeNix.Common.Helpers.ProcessHelper.KillProcess(processName);
-                System.Threading.Thread.Sleep(2000);
+                ProcessHelper.KillProcess(processName);
+                Thread.Sleep(2000);
             }
 
             // Thêm .exe nếu thiếu
